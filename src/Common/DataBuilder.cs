@@ -698,7 +698,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
     {
         return System.Array.IndexOf(knownTypes, type);
     }
-    protected internal override void Serialize(int key, object value, ProtoBuf.ProtoWriter writer)
+    protected override void Serialize(int key, object value, ProtoBuf.ProtoWriter writer)
     {
         switch (key)
         {
@@ -712,7 +712,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
             case 7: Write((Data.TileInfo)value, writer); break;
         }
     }
-    protected internal override object Deserialize(int key, object value, ProtoBuf.ProtoReader reader)
+    protected override object Deserialize(int key, object value, ProtoBuf.ProtoReader reader)
     {
         switch (key)
         {
