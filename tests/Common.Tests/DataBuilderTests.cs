@@ -44,7 +44,7 @@ public class DataBuilderTests
         return root;
     }
 
-    private static void AssertSame(Data.Package[] expected, Data.Package[] actual)
+    private static void AssertEqualPackages(Data.Package[] expected, Data.Package[] actual)
     {
         Assert.Equal(expected.Length, actual.Length);
         for (int p = 0; p < expected.Length; p++)
@@ -71,8 +71,8 @@ public class DataBuilderTests
         Data.Root read = Load<Data.Root>(Save(root), null);
 
         Assert.Equal(new object[] { "save", 300, "G" }, new object[] { read.gameData.dataString, read.gameData.dataInt, read.gameData.key });
-        AssertSame(root.PackageTables, read.PackageTables);
-        AssertSame(root.TutorialTables, read.TutorialTables);
+        AssertEqualPackages(root.PackageTables, read.PackageTables);
+        AssertEqualPackages(root.TutorialTables, read.TutorialTables);
     }
 
     [Fact]
