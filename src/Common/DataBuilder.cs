@@ -41,24 +41,24 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
             {
                 case 1:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.ballInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.ballInfo(), reader);
                     obj.x = reader.ReadInt32(); break;
                 case 2:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.ballInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.ballInfo(), reader);
                     obj.y = reader.ReadInt32(); break;
                 case 3:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.ballInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.ballInfo(), reader);
                     obj.type = reader.ReadInt32(); break;
                 default:					
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.ballInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.ballInfo(), reader);
                     reader.SkipField(); break;
             }
         }
         if (obj == null)
-            ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.ballInfo()), reader);
+            ProtoBuf.ProtoReader.NoteObject(obj = new Data.ballInfo(), reader);
         return obj;
     }
     private static void Write(Data.GameData obj, ProtoBuf.ProtoWriter writer)
@@ -98,24 +98,24 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
             {
                 case 1:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.GameData()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.GameData(), reader);
                     obj.dataString=reader.ReadString(); break;
                 case 2:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.GameData()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.GameData(), reader);
                     obj.dataInt = reader.ReadInt32(); break;
                 case 100:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.GameData()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.GameData(), reader);
                     obj.key=reader.ReadString(); break;
                 default:					
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.GameData()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.GameData(), reader);
                     reader.SkipField(); break;
             }
         }
         if (obj == null)
-            ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.GameData()), reader);
+            ProtoBuf.ProtoReader.NoteObject(obj = new Data.GameData(), reader);
         return obj;
     }
     private static void Write(Data.Level obj, ProtoBuf.ProtoWriter writer)
@@ -191,23 +191,23 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
             {
                 case 1:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Level()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Level(), reader);
                     obj.id = reader.ReadInt32(); break;
                 case 2:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Level()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Level(), reader);
                     obj.packid = reader.ReadInt32(); break;
                 case 3:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Level()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Level(), reader);
                     obj.displayName=reader.ReadString(); break;
                 case 4:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Level()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Level(), reader);
                     obj.totaltime = reader.ReadInt32(); break;
                 case 7:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Level()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Level(), reader);
                     {
                         Data.TileInfo newObject = obj.stageinfo;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
@@ -219,7 +219,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                     break;
                 case 8:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Level()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Level(), reader);
                     {
                         Data.solveInfo newObject = obj.stagesolve;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
@@ -231,16 +231,16 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                     break;
                 case 100:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Level()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Level(), reader);
                     obj.key=reader.ReadString(); break;
                 default:					
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Level()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Level(), reader);
                     reader.SkipField(); break;
             }
         }
         if (obj == null)
-            ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Level()), reader);
+            ProtoBuf.ProtoReader.NoteObject(obj = new Data.Level(), reader);
         return obj;
     }
     private static void Write(Data.Package obj, ProtoBuf.ProtoWriter writer)
@@ -301,19 +301,19 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
             {
                 case 1:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Package()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Package(), reader);
                     obj.id=reader.ReadString(); break;
                 case 2:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Package()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Package(), reader);
                     obj.name=reader.ReadString(); break;
                 case 3:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Package()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Package(), reader);
                     obj.displayName=reader.ReadString(); break;
                 case 4:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Package()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Package(), reader);
                     {
                         Data.Level[] oldArr = obj.infos; Data.Level[] newArr;
                         System.Collections.Generic.List<Data.Level> list = new System.Collections.Generic.List<Data.Level>();
@@ -335,16 +335,16 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                     break;
                 case 100:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Package()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Package(), reader);
                     obj.key=reader.ReadString(); break;
                 default:					
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Package()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Package(), reader);
                     reader.SkipField(); break;
             }
         }
         if (obj == null)
-            ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Package()), reader);
+            ProtoBuf.ProtoReader.NoteObject(obj = new Data.Package(), reader);
         return obj;
     }
     private static void Write(Data.pieceInfo obj, ProtoBuf.ProtoWriter writer)
@@ -384,24 +384,24 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
             {
                 case 1:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.pieceInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.pieceInfo(), reader);
                     obj.x = reader.ReadInt32(); break;
                 case 2:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.pieceInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.pieceInfo(), reader);
                     obj.y = reader.ReadInt32(); break;
                 case 3:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.pieceInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.pieceInfo(), reader);
                     obj.type = reader.ReadInt32(); break;
                 default:					
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.pieceInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.pieceInfo(), reader);
                     reader.SkipField(); break;
             }
         }
         if (obj == null)
-            ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.pieceInfo()), reader);
+            ProtoBuf.ProtoReader.NoteObject(obj = new Data.pieceInfo(), reader);
         return obj;
     }
     private static void Write(Data.Root obj, ProtoBuf.ProtoWriter writer)
@@ -453,7 +453,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
             {
                 case 1:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Root()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Root(), reader);
                     {
                         Data.GameData newObject = obj.gameData;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
@@ -465,7 +465,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                     break;
                 case 2:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Root()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Root(), reader);
                     {
                         Data.Package[] oldArr = obj.PackageTables; Data.Package[] newArr;
                         System.Collections.Generic.List<Data.Package> list = new System.Collections.Generic.List<Data.Package>();
@@ -487,7 +487,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                     break;
                 case 3:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Root()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Root(), reader);
                     {
                         Data.Package[] oldArr = obj.TutorialTables; Data.Package[] newArr;
                         System.Collections.Generic.List<Data.Package> list = new System.Collections.Generic.List<Data.Package>();
@@ -509,12 +509,12 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                     break;
                 default:					
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Root()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.Root(), reader);
                     reader.SkipField(); break;
             }
         }
         if (obj == null)
-            ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.Root()), reader);
+            ProtoBuf.ProtoReader.NoteObject(obj = new Data.Root(), reader);
         return obj;
     }
     private static void Write(Data.solveInfo obj, ProtoBuf.ProtoWriter writer)
@@ -541,7 +541,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
             {
                 case 1:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.solveInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.solveInfo(), reader);
                     {
                         string[] oldArr = obj.solve; string[] newArr;
                         System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
@@ -559,12 +559,12 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                     break;
                 default:					
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.solveInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.solveInfo(), reader);
                     reader.SkipField(); break;
             }
         }
         if (obj == null)
-            ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.solveInfo()), reader);
+            ProtoBuf.ProtoReader.NoteObject(obj = new Data.solveInfo(), reader);
         return obj;
     }
     private static void Write(Data.TileInfo obj, ProtoBuf.ProtoWriter writer)
@@ -630,15 +630,15 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
             {
                 case 1:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.TileInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.TileInfo(), reader);
                     obj.cellSizex = reader.ReadInt32(); break;
                 case 2:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.TileInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.TileInfo(), reader);
                     obj.cellSizey = reader.ReadInt32(); break;
                 case 3:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.TileInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.TileInfo(), reader);
                     {
                         Data.ballInfo[] oldArr = obj.balls; Data.ballInfo[] newArr;
                         System.Collections.Generic.List<Data.ballInfo> list = new System.Collections.Generic.List<Data.ballInfo>();
@@ -660,7 +660,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                     break;
                 case 4:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.TileInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.TileInfo(), reader);
                     {
                         Data.pieceInfo[] oldArr = obj.pieces; Data.pieceInfo[] newArr;
                         System.Collections.Generic.List<Data.pieceInfo> list = new System.Collections.Generic.List<Data.pieceInfo>();
@@ -682,16 +682,16 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                     break;
                 case 100:
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.TileInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.TileInfo(), reader);
                     obj.key = reader.ReadString(); break;
                 default:					
 				    if(obj==null)
-					    ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.TileInfo()), reader);
+					    ProtoBuf.ProtoReader.NoteObject(obj = new Data.TileInfo(), reader);
                     reader.SkipField(); break;
             }
         }
         if (obj == null)
-            ProtoBuf.ProtoReader.NoteObject((object)(obj = new Data.TileInfo()), reader);
+            ProtoBuf.ProtoReader.NoteObject(obj = new Data.TileInfo(), reader);
         return obj;
     }
     protected override int GetKeyImpl(System.Type type)
