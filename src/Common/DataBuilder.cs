@@ -329,8 +329,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                         newArr = new Data.Level[oldLen + list.Count];
                         if (oldLen != 0) oldArr.CopyTo(newArr, 0);
                         list.CopyTo(newArr, oldLen);
-                        if (newArr != null) 
-                            obj.infos = newArr;
+                        obj.infos = newArr;
                     }
                     break;
                 case 100:
@@ -481,8 +480,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                         newArr = new Data.Package[oldLen + list.Count];
                         if (oldLen != 0) oldArr.CopyTo(newArr, 0);
                         list.CopyTo(newArr, oldLen);
-                        if (newArr != null) 
-                            obj.PackageTables = newArr;
+                        obj.PackageTables = newArr;
                     }
                     break;
                 case 3:
@@ -503,8 +501,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                         newArr = new Data.Package[oldLen + list.Count];
                         if (oldLen != 0) oldArr.CopyTo(newArr, 0);
                         list.CopyTo(newArr, oldLen);
-                        if (newArr != null) 
-                            obj.TutorialTables = newArr;
+                        obj.TutorialTables = newArr;
                     }
                     break;
                 default:					
@@ -553,8 +550,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                         newArr = new string[oldLen + list.Count];
                         if (oldLen != 0) oldArr.CopyTo(newArr, 0);
                         list.CopyTo(newArr, oldLen);
-                        if (newArr != null) 
-                            obj.solve = newArr;
+                        obj.solve = newArr;
                     }
                     break;
                 default:					
@@ -654,8 +650,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                         newArr = new Data.ballInfo[oldLen + list.Count];
                         if (oldLen != 0) oldArr.CopyTo(newArr, 0);
                         list.CopyTo(newArr, oldLen);
-                        if (newArr != null) 
-                            obj.balls = newArr;
+                        obj.balls = newArr;
                     }
                     break;
                 case 4:
@@ -676,8 +671,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                         newArr = new Data.pieceInfo[oldLen + list.Count];
                         if (oldLen != 0) oldArr.CopyTo(newArr, 0);
                         list.CopyTo(newArr, oldLen);
-                        if (newArr != null) 
-                            obj.pieces = newArr;
+                        obj.pieces = newArr;
                     }
                     break;
                 case 100:
